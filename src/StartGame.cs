@@ -68,12 +68,12 @@ public class StartGame : MonoBehaviour
             mainScriptBall.Score = 0;
             mainScriptBall.hightScoreText.text = "";
             mainScriptBall.SpawnParticalEffect(mainScriptBall.destroyEffectBlue);
-            mainScriptBall.rg.velocity = new Vector2(0, 0);
+            mainScriptBall.RigidBody.velocity = new Vector2(0, 0);
             clicktostartgame.text = "";
             Startgame = true;
             mainScriptBall.Click = false;
             // Gravity is 1.3 during a round.
-            mainScriptBall.rg.gravityScale = 1.3000f;
+            mainScriptBall.RigidBody.gravityScale = 1.3000f;
             PlayAudio(startClip);
 
             // Pickups from earlier rounds are not removed, so each restart adds another 400.

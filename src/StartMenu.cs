@@ -2,10 +2,7 @@ using UnityEngine;
 
 public class StartMenu : MonoBehaviour
 {
-    /// <summary>
-    /// Unity never calls this name by itself, so it runs only if invoked elsewhere.
-    /// </summary>
-    void FirstAwake()
+    void Awake()
     {
         // Any stored value other than "no", including no value at all, turns the music on.
         if (PlayerPrefs.GetString("MusicBackground") != "no")
