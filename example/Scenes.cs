@@ -4,6 +4,7 @@
  * placeholders with no files behind them.
  */
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -16,7 +17,7 @@ public static class Scenes
         Engine.Scenes["Rules"] = () => Buttons("Rules Link", "Back Button");
         Engine.Scenes["Statistics"] = () => Buttons("Instagram Logo R", "Instagram Logo A", "Back Button");
         Engine.Scenes["Exit"] = () => Buttons("Button YES", "Button NO");
-        Engine.Scenes["Ball"] = () => { };
+        Engine.Scenes["Ball"] = Ball;
     }
 
     static void MainMenu()
@@ -40,6 +41,116 @@ public static class Scenes
         music.music_on = Icon("music on");
         music.music_off = Icon("music off");
         Button("Back Button");
+    }
+
+    /// <summary>
+    /// The round. Update runs in this order: the camera follows the ball first, the aim line reads
+    /// the launch gate before the ball closes it, the light reads the ball's slow motion, the start
+    /// manager sees a game over in its frame, and the hint sees the camera put at (0,0).
+    /// </summary>
+    static void Ball()
+    {
+        GameObject camera = Make("Main Camera", "MainCamera", 0, -2), line = Make("Aim Line"), ball = Make("MainBall", "Untagged", 0, -2),
+            light = Make("Light"), manager = Make("StartGameManeger"), hint = Make("Hint", "Untagged", 0, 3), bar = Make("Healts", "Untagged", 0, 5),
+            spawn = Make("RandomSpawn");
+        Make("Platform", "Platform", 0, -3);
+        Make("RedPlatform", "RedPlatform", 0, -40);
+        camera.transform.position = new Vector3(0, -2, -10);
+        CameraChange view = camera.AddComponent<CameraChange>();
+        view.camera = camera.AddComponent<Camera>();
+        camera.AddComponent<AudioSource>();
+        view.HealtsObj = bar;
+        view.StartGameManeger = manager;
+        view.player = ball;
+
+        line.AddComponent<LineRenderer>().enabled = false;
+        LineRenderToPos aim = line.AddComponent<LineRenderToPos>();
+        aim.MainBall = ball;
+        aim.StartGameManeger = manager;
+
+        MainScriptBall script = ball.AddComponent<MainScriptBall>();
+        script.RigidBody = ball.AddComponent<Rigidbody2D>();
+        script.RigidBody.gravityScale = 0;
+        ball.AddComponent<AudioSource>();
+        script.textScore = Text("Score");
+        script.textCof = Text("Cof");
+        script.hightScoreText = Text("HightScore");
+        script.TextCrit = Text("TextCrit");
+        script.barHealts = bar.AddComponent<Image>();
+        script.StartGameMeneger = manager;
+        script.destroyEffectRed = Effect("Red Effect");
+        script.destroyEffectYellow = Effect("Yellow Effect");
+        script.destroyEffectPurple = Effect("Purple Effect");
+        script.destroyEffectWhite = Effect("White Effect");
+        script.effectClick = Effect("Click Effect");
+        script.destroyEffectBlue = Effect("Blue Effect");
+        script.YellowClip = new AudioClip { name = "Yellow" };
+        script.WhiteClip = new AudioClip { name = "White" };
+        script.PurpleClip = new AudioClip { name = "Purple" };
+        script.RedClip = new AudioClip { name = "Red" };
+        script.DeadClip = new AudioClip { name = "Dead" };
+        script.Up = new AudioClip { name = "Up" };
+        script.platformClip = new AudioClip { name = "Platform" };
+
+        light.AddComponent<Light>().range = 8;
+        light.AddComponent<QualityScript>();
+
+        StartGame game = manager.AddComponent<StartGame>();
+        manager.AddComponent<AudioSource>();
+        game.clicktostartgame = manager.AddComponent<Text>();
+        game.clicktostartgame.text = "Click to start";
+        game.MainBall = ball;
+        game.HealtsObject = bar;
+        game.RandomSpawnScript = spawn;
+        game.startClip = new AudioClip { name = "Start" };
+        game.deadClip = new AudioClip { name = "Dead" };
+
+        hint.AddComponent<Flashhh>().mySpriteRenderer = hint.AddComponent<SpriteRenderer>();
+        hint.AddComponent<DestroyObject>().StartGameScript = manager;
+
+        bar.transform.localScale = new Vector3(0.14f, 0.12f);
+        RandomSpawn spawner = spawn.AddComponent<RandomSpawn>();
+        spawner.Red = Pickup("Red", "Circle");
+        spawner.Yellow = Pickup("Yellow", "Yellow");
+        spawner.White = Pickup("White", "Hp");
+        spawner.Purple = Pickup("Purple", "RandomCircle");
+        spawner.green = Pickup("green", "Green");
+    }
+
+    static GameObject Make(string name, string tag = "Untagged", float x = 0, float y = 0)
+    {
+        GameObject o = new GameObject(name) { tag = tag };
+        o.transform.position = new Vector3(x, y, 0);
+        return o;
+    }
+
+    /// <summary>
+    /// An asset: made like a scene object, then taken out of the scene.
+    /// </summary>
+    static GameObject Prefab(string name, string tag = "Untagged")
+    {
+        GameObject o = Make(name, tag);
+        Engine.Objects.Remove(o);
+        return o;
+    }
+
+    static GameObject Pickup(string name, string tag)
+    {
+        GameObject o = Prefab(name, tag);
+        o.AddComponent<Rotare>().z = 1;
+        return o;
+    }
+
+    static ParticleSystem Effect(string name)
+    {
+        ParticleSystem effect = Prefab(name).AddComponent<ParticleSystem>();
+        effect.main.startLifetime.constant = 2;
+        return effect;
+    }
+
+    static Text Text(string name)
+    {
+        return new GameObject(name).AddComponent<Text>();
     }
 
     static void Buttons(params string[] names)

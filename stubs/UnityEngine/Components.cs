@@ -3,6 +3,7 @@
  * use, each holding the state that its callers read. Nothing is drawn and no sound is heard;
  * AudioSource calls are printed through Engine.Print instead.
  */
+using System;
 using System.Linq;
 
 namespace UnityEngine
@@ -164,6 +165,15 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        float fill = 1;
+
+        /// <summary>
+        /// Kept between 0 and 1, as the engine does.
+        /// </summary>
+        public float fillAmount
+        {
+            get => fill;
+            set => fill = Math.Clamp(value, 0, 1);
+        }
     }
 }
