@@ -18,6 +18,7 @@ public static class Scenes
         Engine.Scenes["Statistics"] = () => Buttons("Instagram Logo R", "Instagram Logo A", "Back Button");
         Engine.Scenes["Exit"] = () => Buttons("Button YES", "Button NO");
         Engine.Scenes["Ball"] = Ball;
+        Engine.Scenes["SampleScene"] = SampleScene;
     }
 
     static void MainMenu()
@@ -115,6 +116,25 @@ public static class Scenes
         spawner.White = Pickup("White", "Hp");
         spawner.Purple = Pickup("Purple", "RandomCircle");
         spawner.green = Pickup("green", "Green");
+    }
+
+    /// <summary>
+    /// The prototype ball and the music player; the camera shows 100 pixels a unit.
+    /// </summary>
+    static void SampleScene()
+    {
+        GameObject ball = Make("Ball"), camera = Make("Main Camera", "MainCamera");
+        Make("Circle", "Circle", 3, 0);
+        Make("Platform", "Platform", 0, -3);
+        ball.AddComponent<Rigidbody2D>().gravityScale = 0;
+        NewBehaviourScript script = ball.AddComponent<NewBehaviourScript>();
+        script.BarHealts = Make("Healts", "Untagged", 0, 4).AddComponent<Image>();
+        script.CofImpilse = 1.5f;
+        camera.transform.position = new Vector3(0, 0, -10);
+        camera.AddComponent<Camera>().orthographicSize = 5.4f;
+        GameObject music = Make("Music Player");
+        music.AddComponent<AudioSource>();
+        music.AddComponent<Music>();
     }
 
     static GameObject Make(string name, string tag = "Untagged", float x = 0, float y = 0)
