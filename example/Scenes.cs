@@ -23,13 +23,13 @@ public static class Scenes
 
     static void MainMenu()
     {
-        GameObject music = new GameObject("BackgroundMusic") { tag = "Music" };
+        GameObject music = Make("BackgroundMusic", "Music");
         music.AddComponent<AudioSource>();
         music.AddComponent<ScenesMusic>();
-        GameObject click = new GameObject("Click Audio") { tag = "Audio" };
+        GameObject click = Make("Click Audio", "Audio");
         click.AddComponent<AudioSource>();
         click.AddComponent<DontDestroyAudio>();
-        new GameObject("Start Menu").AddComponent<StartMenu>();
+        Make("Start Menu").AddComponent<StartMenu>();
         Buttons("Play Button", "Statistics Button", "Settings Button", "Rules Button", "Exit Button");
     }
 
@@ -51,11 +51,13 @@ public static class Scenes
     /// </summary>
     static void Ball()
     {
-        GameObject camera = Make("Main Camera", "MainCamera", 0, -2), line = Make("Aim Line"), ball = Make("MainBall", "Untagged", 0, -2),
+        GameObject camera = Make("Main Camera", "MainCamera"), line = Make("Aim Line"), ball = Make("MainBall", "Untagged", 0, -2),
             light = Make("Light"), manager = Make("StartGameManeger"), hint = Make("Hint", "Untagged", 0, 3), bar = Make("Healts", "Untagged", 0, 5),
             spawn = Make("RandomSpawn");
         Make("Platform", "Platform", 0, -3);
         Make("RedPlatform", "RedPlatform", 0, -40);
+        // The camera starts at size 5, so the hint's DestroyObject keeps it until the round puts
+        // the camera at size 6 and (0,0).
         camera.transform.position = new Vector3(0, -2, -10);
         CameraChange view = camera.AddComponent<CameraChange>();
         view.camera = camera.AddComponent<Camera>();
@@ -71,6 +73,7 @@ public static class Scenes
 
         MainScriptBall script = ball.AddComponent<MainScriptBall>();
         script.RigidBody = ball.AddComponent<Rigidbody2D>();
+        // The ball rests until StartGame gives it gravity.
         script.RigidBody.gravityScale = 0;
         ball.AddComponent<AudioSource>();
         script.textScore = Text("Score");
@@ -170,7 +173,7 @@ public static class Scenes
 
     static Text Text(string name)
     {
-        return new GameObject(name).AddComponent<Text>();
+        return Make(name).AddComponent<Text>();
     }
 
     static void Buttons(params string[] names)
@@ -183,7 +186,7 @@ public static class Scenes
 
     static ButtonsPress Button(string name)
     {
-        GameObject o = new GameObject(name);
+        GameObject o = Make(name);
         o.AddComponent<SpriteRenderer>().sprite = white;
         ButtonsPress button = o.AddComponent<ButtonsPress>();
         button.layer_white = white;
@@ -193,7 +196,7 @@ public static class Scenes
 
     static GameObject Icon(string name)
     {
-        GameObject o = new GameObject(name);
+        GameObject o = Make(name);
         o.AddComponent<SpriteRenderer>().sprite = new Sprite { name = name };
         return o;
     }
