@@ -133,9 +133,9 @@ namespace UnityEngine
         static void Collide(string tag)
         {
             GameObject body = Active().FirstOrDefault(o => o.GetComponent<Rigidbody2D>() != null);
-            Vector3 at = body == null ? new Vector3() : body.transform.position;
-            GameObject other = Active().Where(o => o.tag == tag && o != body)
-                .OrderBy(o => Math.Pow(o.transform.position.x - at.x, 2) + Math.Pow(o.transform.position.y - at.y, 2)).FirstOrDefault();
+            GameObject other = body == null ? null : Active().Where(o => o.tag == tag && o != body)
+                .OrderBy(o => Math.Pow(o.transform.position.x - body.transform.position.x, 2) + Math.Pow(o.transform.position.y - body.transform.position.y, 2))
+                .FirstOrDefault();
             if (body == null || other == null)
             {
                 Print("No collision: no active body or nothing tagged " + tag);
