@@ -58,7 +58,7 @@ public class NewBehaviourScript : MonoBehaviour
             // impulse is the offset from ball to cursor with only y scaled. An offset of (2, 3)
             // with CofImpilse 1.5 gives (2, 4.5).
             rg.AddForce(new Vector2(platform.origin.x - ball.position.x, (platform.origin.y - ball.position.y) * CofImpilse), ForceMode2D.Impulse);
-            click = true;
+            click = false;
         }
         transform.Translate(0, 0, 0);
 

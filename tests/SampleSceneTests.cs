@@ -22,6 +22,9 @@ public class SampleSceneTests
         Assert.Contains("Log: Syka 0", Game.Run("release"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(new Vector2(2, 6), body.velocity);
+        Game.Run("press 960 540");
+        Assert.Equal(1, Time.timeScale);
+        Assert.DoesNotContain("Syka", Game.Run("release"));
         Game.Find("Ball").transform.eulerAngles = new Vector3(0, 0, 90);
         Game.Run("hit Circle");
         Assert.Null(GameObject.Find("Circle"));
