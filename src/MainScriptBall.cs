@@ -212,12 +212,12 @@ public class MainScriptBall : MonoBehaviour
 
         if (ball.gameObject.tag == "Circle")
         {
+            ScoreCalc();
             ShowTextHit(ball, 100);
 
             PlayAudio(RedClip);
 
             OnCollisonRed(ball);
-            ScoreCalc();
 
         }
         if (ball.gameObject.tag == "Platform")
@@ -228,7 +228,7 @@ public class MainScriptBall : MonoBehaviour
         }
         if (ball.gameObject.tag == "RandomCircle")
         {
-            ShowTextHit(ball, 500);
+            ShowTextHit(ball, 300);
 
             PlayAudio(PurpleClip);
 
