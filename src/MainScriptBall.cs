@@ -143,8 +143,6 @@ public class MainScriptBall : MonoBehaviour
 
                 if (Healts <= 0 && (!gameOver))
                 {
-                    PlayAudio(DeadClip);
-
                     // Health bar to 0
                     barHealts.fillAmount = 0f;
                     Healts = 0;
@@ -256,8 +254,6 @@ public class MainScriptBall : MonoBehaviour
         // was hit.
         if (ball.gameObject.tag == "Green")
         {
-            PlayAudio(DeadClip);
-
             GameEnd();
             Healts = 0;
 
@@ -266,10 +262,8 @@ public class MainScriptBall : MonoBehaviour
         if (ball.gameObject.tag == "RedPlatform")
         {
 
-            // This only zeroes health; Update's death branch then runs GameEnd on a later frame,
-            // provided the camera is wider than 7.
-            PlayAudio(DeadClip);
-
+            // This only zeroes health; Update's death branch then runs GameEnd, provided the camera
+            // is wider than 7.
             Healts = 0;
 
         }
