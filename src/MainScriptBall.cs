@@ -201,65 +201,65 @@ public class MainScriptBall : MonoBehaviour
     }
 
 
-    public void OnCollisionEnter2D(Collision2D ball)
+    public void OnCollisionEnter2D(Collision2D collision)
     {
         // Every collision widens the camera by 0.85 before the tag checks, whatever was hit.
         Camera.main.orthographicSize = Camera.main.orthographicSize + 0.85f;
 
         Ray platform = Camera.main.ScreenPointToRay(Input.mousePosition);
 
-        if (ball.gameObject.tag == "Circle")
+        if (collision.gameObject.tag == "Circle")
         {
             ScoreCalc();
-            ShowTextHit(ball, 100);
+            ShowTextHit(collision, 100);
 
             PlayAudio(RedClip);
 
-            OnCollisonRed(ball);
+            OnCollisonRed(collision);
 
         }
-        if (ball.gameObject.tag == "Platform")
+        if (collision.gameObject.tag == "Platform")
         {
             
             PlayAudio(platformClip);
             OnCollisionPlatform();
         }
-        if (ball.gameObject.tag == "RandomCircle")
+        if (collision.gameObject.tag == "RandomCircle")
         {
-            ShowTextHit(ball, 300);
+            ShowTextHit(collision, 300);
 
             PlayAudio(PurpleClip);
 
-            OncollisionPurple(ball);
+            OncollisionPurple(collision);
 
 
         }
-        if (ball.gameObject.tag == "Yellow")
+        if (collision.gameObject.tag == "Yellow")
         {
-            ShowTextHit(ball, 1000);
+            ShowTextHit(collision, 1000);
 
             PlayAudio(YellowClip);
 
-            OnCollisionYellow(ball);
+            OnCollisionYellow(collision);
         }
-        if (ball.gameObject.tag == "Hp")
+        if (collision.gameObject.tag == "Hp")
         {
-            ShowTextHit(ball, 100);
+            ShowTextHit(collision, 100);
 
             PlayAudio(WhiteClip);
 
-            OnCollisionHp(ball);
+            OnCollisionHp(collision);
         }
         // GameEnd deactivates this ball, and then OnCollisionGreen destroys the green object that
         // was hit.
-        if (ball.gameObject.tag == "Green")
+        if (collision.gameObject.tag == "Green")
         {
             GameEnd();
             Healts = 0;
 
-            OnCollisionGreen(ball);
+            OnCollisionGreen(collision);
         }
-        if (ball.gameObject.tag == "RedPlatform")
+        if (collision.gameObject.tag == "RedPlatform")
         {
 
             // This only zeroes health; Update's death branch then runs GameEnd, provided the camera
@@ -273,20 +273,20 @@ public class MainScriptBall : MonoBehaviour
     /// Only the value 100 is multiplied by cof for display; any other value is shown as given. The
     /// text restarts at scale 0.01, 1.5 units below the camera centre.
     /// </summary>
-    private void ShowTextHit(Collision2D ball, int coffirst)
+    private void ShowTextHit(Collision2D collision, int points)
     {
         TextCrit.transform.position = Camera.main.transform.position - new Vector3(0, 1.5f, 0);
         TextCrit.transform.localScale = new Vector3(0.01f, 0.01f, 0);
 
-        if (coffirst == 100)
+        if (points == 100)
         {
-            TextCrit.text = "" + (cof * coffirst);
+            TextCrit.text = "" + (cof * points);
 
             TextHitUp = true;
         }
         else
         {
-            TextCrit.text = "" + coffirst;
+            TextCrit.text = "" + points;
 
             TextHitUp = true;
         }
@@ -321,22 +321,21 @@ public class MainScriptBall : MonoBehaviour
 
         LastTime = Time.time;
     }
-    void OnCollisionGreen(Collision2D MainBall)
+    void OnCollisionGreen(Collision2D target)
     {
         Healts = 0f;
         GameOver = true;
-        Destroy(MainBall.gameObject);
+        Destroy(target.gameObject);
         Click = true;
     }
-    void OnCollisionHp(Collision2D MainBall)
+    void OnCollisionHp(Collision2D target)
     {
         SpawnParticalEffect(destroyEffectWhite);
         Healts = 1;
         Score = Score + 100;
-        // Here ball is this object's own Transform and MainBall is the target. The impulse scales
-        // the current velocity: -1.5 times y reverses the vertical motion, while 0.7 times y adds
-        // to it.
-        if (ball.transform.position.y > MainBall.transform.position.y && ball.transform.position.x != MainBall.transform.position.x)
+        // The impulse scales the current velocity: -1.5 times y reverses the vertical motion,
+        // while 0.7 times y adds to it.
+        if (ball.transform.position.y > target.transform.position.y && ball.transform.position.x != target.transform.position.x)
         {
             gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(RigidBody.velocity.x * -0.3f, RigidBody.velocity.y * -1.5f), ForceMode2D.Impulse);
         }
@@ -344,18 +343,18 @@ public class MainScriptBall : MonoBehaviour
         {
             gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(RigidBody.velocity.x * -0.5f, RigidBody.velocity.y * 0.7f), ForceMode2D.Impulse);
         }
-        Destroy(MainBall.gameObject);
+        Destroy(target.gameObject);
         Click = true;
     }
 
-    void OnCollisionYellow(Collision2D MainBall)
+    void OnCollisionYellow(Collision2D target)
     {
         SpawnParticalEffect(destroyEffectYellow);
         // Health may pass 1 here; Update caps it on its next pass.
         Healts = Healts + 0.1f;
-        Destroy(MainBall.gameObject);
+        Destroy(target.gameObject);
        
-        if (ball.transform.position.y > MainBall.transform.position.y && ball.transform.position.x != MainBall.transform.position.x)
+        if (ball.transform.position.y > target.transform.position.y && ball.transform.position.x != target.transform.position.x)
         {
             gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(RigidBody.velocity.x * -0.3f, RigidBody.velocity.y * -1.5f), ForceMode2D.Impulse);
 
@@ -370,13 +369,13 @@ public class MainScriptBall : MonoBehaviour
         Score = Score + 1000;
     }
 
-    void OnCollisonRed(Collision2D MainBall)
+    void OnCollisonRed(Collision2D target)
     {
         SpawnParticalEffect(destroyEffectRed);
         Healts = Healts + 0.1f;
         // Red uses the opposite test from Hp and Yellow: when the ball is below the target it gets
         // the 0.7 kick, otherwise the reversing -1.5 kick.
-        if (ball.transform.position.y < MainBall.transform.position.y)
+        if (ball.transform.position.y < target.transform.position.y)
         {
             gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(RigidBody.velocity.x * -0.5f, RigidBody.velocity.y * 0.7f), ForceMode2D.Impulse);
             
@@ -386,7 +385,7 @@ public class MainScriptBall : MonoBehaviour
             gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(RigidBody.velocity.x * -0.3f, RigidBody.velocity.y * -1.5f), ForceMode2D.Impulse);
             
         }
-        Destroy(MainBall.gameObject);
+        Destroy(target.gameObject);
         Click = true;
     }
     void OnCollisionPlatform()
@@ -446,12 +445,12 @@ public class MainScriptBall : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot(clip);
     }
 
-    void OncollisionPurple(Collision2D MainBall)
+    void OncollisionPurple(Collision2D target)
     {
         SpawnParticalEffect(DestroyEffectPurple);
         Healts = Healts + 0.1f;
         score = score + 300;
-        Destroy(MainBall.gameObject);
+        Destroy(target.gameObject);
         // Random.Range with ints leaves out the upper bound, so rand runs from -30 to 29. The
         // impulse is the velocity times -3.0 to 2.9; for example, -25 gives -2.5 times the
         // velocity, and negative values reverse the ball.

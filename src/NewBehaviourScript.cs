@@ -64,19 +64,19 @@ public class NewBehaviourScript : MonoBehaviour
 
     }
 
-    public void OnCollisionEnter2D(Collision2D MainBall)
+    public void OnCollisionEnter2D(Collision2D collision)
     {
         Ray platform = Camera.main.ScreenPointToRay(Input.mousePosition);
-        if (MainBall.gameObject.tag == "Circle")
+        if (collision.gameObject.tag == "Circle")
         {
-            Destroy(MainBall.gameObject);
+            Destroy(collision.gameObject);
 
             // transform.right follows the ball's rotation, so the push direction turns with it.
             gameObject.GetComponent<Rigidbody2D>().AddForce(transform.right * CofImpilse, ForceMode2D.Impulse);
             click = true;
 
         }
-        if (MainBall.gameObject.tag == "Platform")
+        if (collision.gameObject.tag == "Platform")
         {
             click = true;
         }
