@@ -170,8 +170,6 @@ public class MainScriptBall : MonoBehaviour
 
                 barHealts.fillAmount = Healts;
 
-                Ray platform = Camera.main.ScreenPointToRay(Input.mousePosition);
-
                 // Click
                 if (Input.GetKeyUp(KeyCode.Mouse0) && Click)
                 {
@@ -205,8 +203,6 @@ public class MainScriptBall : MonoBehaviour
     {
         // Every collision widens the camera by 0.85 before the tag checks, whatever was hit.
         Camera.main.orthographicSize = Camera.main.orthographicSize + 0.85f;
-
-        Ray platform = Camera.main.ScreenPointToRay(Input.mousePosition);
 
         if (collision.gameObject.tag == "Circle")
         {

@@ -47,8 +47,8 @@ public class NewBehaviourScript : MonoBehaviour
 
         BarHealts.fillAmount = healts;
 
-        Ray platform = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Debug.DrawRay(transform.position, platform.direction * 50, Color.red);
+        Ray cursorRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Debug.DrawRay(transform.position, cursorRay.direction * 50, Color.red);
         if (Input.GetKeyUp(KeyCode.Mouse0) & click)
         {
 
@@ -57,7 +57,7 @@ public class NewBehaviourScript : MonoBehaviour
             // For an orthographic camera, the ray origin is the cursor's world point, so the
             // impulse is the offset from ball to cursor with only y scaled. An offset of (2, 3)
             // with CofImpilse 1.5 gives (2, 4.5).
-            rg.AddForce(new Vector2(platform.origin.x - ball.position.x, (platform.origin.y - ball.position.y) * CofImpilse), ForceMode2D.Impulse);
+            rg.AddForce(new Vector2(cursorRay.origin.x - ball.position.x, (cursorRay.origin.y - ball.position.y) * CofImpilse), ForceMode2D.Impulse);
             click = false;
         }
         transform.Translate(0, 0, 0);
@@ -66,7 +66,6 @@ public class NewBehaviourScript : MonoBehaviour
 
     public void OnCollisionEnter2D(Collision2D collision)
     {
-        Ray platform = Camera.main.ScreenPointToRay(Input.mousePosition);
         if (collision.gameObject.tag == "Circle")
         {
             Destroy(collision.gameObject);
