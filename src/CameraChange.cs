@@ -25,8 +25,8 @@ public class CameraChange : MonoBehaviour
     {
         // z is kept at -10 so the camera stays in front of the 2D scene.
         Camera.main.transform.position = new Vector3(player.transform.position.x, player.transform.position.y, -10);
-        StartGame script2 = StartGameManeger.GetComponent<StartGame>();
-        MainScriptBall scriptBall = player.GetComponent<MainScriptBall>();
+        StartGame startGame = StartGameManeger.GetComponent<StartGame>();
+        MainScriptBall mainScriptBall = player.GetComponent<MainScriptBall>();
         if (Input.GetKey(KeyCode.Mouse0))
         {
             Camera.main.GetComponent<AudioSource>().volume = 0.7f;
@@ -37,12 +37,12 @@ public class CameraChange : MonoBehaviour
         }
         // This is called every frame while health stays at zero, so HightScoreShake keeps growing
         // the text until its own cap.
-        if (scriptBall.Healts <= 0)
+        if (mainScriptBall.Healts <= 0)
         {
-            scriptBall.HightScoreShake();
+            mainScriptBall.HightScoreShake();
         }
 
-        if (script2.Startgame)
+        if (startGame.Startgame)
         {
             // A steady outward drift of 0.01 per frame; the two branches below add to it or work
             // against it.

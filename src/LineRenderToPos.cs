@@ -22,11 +22,11 @@ public class LineRenderToPos : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        MainScriptBall script = MainBall.GetComponent<MainScriptBall>();
-        StartGame script2 = StartGameManeger.GetComponent<StartGame>();
+        MainScriptBall mainScriptBall = MainBall.GetComponent<MainScriptBall>();
+        StartGame startGame = StartGameManeger.GetComponent<StartGame>();
         // Both flags are read from other components every frame; Click turns false after a launch
         // and true again on the next platform or target hit.
-        if(script.Click && script2.Startgame)
+        if(mainScriptBall.Click && startGame.Startgame)
         {
             if (Input.GetKey(KeyCode.Mouse0))
             {

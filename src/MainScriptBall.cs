@@ -97,8 +97,8 @@ public class MainScriptBall : MonoBehaviour
             }
         }
 
-        StartGame script = StartGameMeneger.GetComponent<StartGame>();
-        if (script.Startgame)
+        StartGame startGame = StartGameMeneger.GetComponent<StartGame>();
+        if (startGame.Startgame)
         {
             // Collisions add 0.85 and GameEnd adds 1 to the size, so this pulls it back by 0.05
             // per frame whenever it is above 13.
@@ -192,8 +192,8 @@ public class MainScriptBall : MonoBehaviour
         // The copy is spawned 0.2 in front of the ball and destroyed after its start lifetime
         // divided by its simulation speed, less half a second; a lifetime of 2 at speed 1 lasts
         // 1.5 s.
-        Vector3 MyObject = this.gameObject.transform.position;
-        Vector3 newZpos = new Vector3(MyObject.x, MyObject.y, MyObject.z - 0.2f);
+        Vector3 ballPosition = this.gameObject.transform.position;
+        Vector3 newZpos = new Vector3(ballPosition.x, ballPosition.y, ballPosition.z - 0.2f);
         GameObject effect = Instantiate(color.gameObject, newZpos, Quaternion.identity);
         Destroy(effect, color.main.startLifetime.constant / color.main.simulationSpeed - 0.5f);
     }
