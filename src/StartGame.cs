@@ -73,7 +73,7 @@ public class StartGame : MonoBehaviour
             Startgame = true;
             mainScriptBall.Click = false;
             // Gravity is 1.3 during a round.
-            mainScriptBall.RigidBody.gravityScale = 1.3000f;
+            mainScriptBall.RigidBody.gravityScale = 1.3f;
             PlayAudio(startClip);
 
             // Pickups from earlier rounds are not removed, so each restart adds another 400.
@@ -86,7 +86,7 @@ public class StartGame : MonoBehaviour
             // Zooms out 0.1 per frame from 6, reaching 8 after 20 frames, then clamps there.
             if (Camera.main.orthographicSize < 8)
             {
-                Camera.main.orthographicSize += 0.100f;
+                Camera.main.orthographicSize += 0.1f;
                 if (Camera.main.orthographicSize >= 8)
                 {
                     Camera.main.orthographicSize = 8;
